@@ -343,6 +343,7 @@ namespace LANNOTRA
                         {
                             swVal2 = (byte)((swVal & 0xf000) >> 12);
                             pRotary.Image = (Bitmap)imgList.Images[swVal2];
+                            aa = 0;
                             for (idx = 0; idx < 5; idx++)
                                 aa = aa | (dipArr[idx] << idx);
                             if (aa == 0) hardwareConfig = false;
