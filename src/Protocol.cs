@@ -23,7 +23,7 @@ namespace LANNOTRA
         public static short ReadDipSW(CIO io, ref CmdDebug dbg, ref short swVal, byte[] dipArr)
         {
             ushort[] fields;
-            short result = Exchange(io, ref dbg, "DIP", 2, out fields);
+            short result = Exchange(io, dbg, "DIP", 2, out fields);
             if (result != OK) return result;
             swVal = (short)fields[0];
             SetDipArr(fields[1], dipArr);
@@ -38,7 +38,7 @@ namespace LANNOTRA
         public static short ReadLCDipSW(CIO io, ref CmdDebug dbg, ref short hardVer, ref short softVer, byte[] dipArr)
         {
             ushort[] fields;
-            short result = Exchange(io, ref dbg, "LCDIP", 3, out fields);
+            short result = Exchange(io, dbg, "LCDIP", 3, out fields);
             if (result != OK) return result;
             hardVer = (short)fields[0];
             softVer = (short)fields[1];
@@ -56,7 +56,7 @@ namespace LANNOTRA
         /// Sends cmd to the CIO's module and reads its answer line into fields, recording both
         /// lines on dbg.
         /// </summary>
-        private static short Exchange(CIO io, ref CmdDebug dbg, string cmd, int fieldCount, out ushort[] fields)
+        private static short Exchange(CIO io, CmdDebug dbg, string cmd, int fieldCount, out ushort[] fields)
         {
             string addr = io.module.Addr.ToString("X2");
             fields = new ushort[fieldCount];
