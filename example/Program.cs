@@ -33,16 +33,16 @@ namespace DipSwExample
 
             // Kept across reads, as a program keeps its fields.
             byte[] dipArr = new byte[16];
-            int aa = 0, dataformat = 0, typeCode = 0;
+            int configBits = 0, dataformat = 0, typeCode = 0;
             bool hardwareConfig = false, needUpdate = false;
             for (int i = 3; i < args.Length; i++)
             {
                 string[] words = args[i].Split('/');
                 stub.SwitchWord = ushort.Parse(words[0], NumberStyles.AllowHexSpecifier);
                 stub.DipWord = ushort.Parse(words[1], NumberStyles.AllowHexSpecifier);
-                ctrl.UpdateDipSwich(dipArr, ref aa, ref hardwareConfig, ref dataformat, ref typeCode, ref needUpdate);
-                Console.WriteLine("{0}: aa={1} hardwareConfig={2} dataformat={3} typeCode={4} needUpdate={5} dipArr={6}",
-                    args[i], aa, hardwareConfig, dataformat, typeCode, needUpdate, String.Join(",", dipArr));
+                ctrl.UpdateDipSwich(dipArr, ref configBits, ref hardwareConfig, ref dataformat, ref typeCode, ref needUpdate);
+                Console.WriteLine("{0}: configBits={1} hardwareConfig={2} dataformat={3} typeCode={4} needUpdate={5} dipArr={6}",
+                    args[i], configBits, hardwareConfig, dataformat, typeCode, needUpdate, String.Join(",", dipArr));
             }
             Application.Run(form);
         }

@@ -125,10 +125,10 @@ namespace LANNOTRA
         /// <summary>
         /// Reads the switches, moves each knob to ONPos or OFFPos, and shows the rotary position.
         /// dipArr must hold every index the chosen model reads: for the ZT path that is dipCount +
-        /// 4 entries and at least index 12. On the LC/SC/PIR path, aa, dataformat, typeCode and
+        /// 4 entries and at least index 12. On the LC/SC/PIR path, configBits, dataformat, typeCode and
         /// needUpdate are never written.
         /// </summary>
-        public void UpdateDipSwich(byte[] dipArr, ref int aa, ref bool hardwareConfig, ref int dataformat, ref int typeCode, ref bool needUpdate)
+        public void UpdateDipSwich(byte[] dipArr, ref int configBits, ref bool hardwareConfig, ref int dataformat, ref int typeCode, ref bool needUpdate)
         {
             CmdDebug dbgRWDipSw = new CmdDebug("ReadDipSwitch");
             {
@@ -321,13 +321,13 @@ namespace LANNOTRA
                             // matches the 16 images in imgList.
                             swVal2 = (byte)((swVal & 0xf000) >> 12);
                             pRotary.Image = (Bitmap)imgList.Images[swVal2];
-                            aa = 0;
-                            // aa packs dipArr[0..4] into bits 0-4, so it ranges over 0-31. For
+                            configBits = 0;
+                            // configBits packs dipArr[0..4] into bits 0-4, so it ranges over 0-31. For
                             // example, 1,0,1,0,0 gives 1 | 4 = 5. Any set bit makes hardwareConfig
                             // true.
                             for (idx = 0; idx < 5; idx++)
-                                aa = aa | (dipArr[idx] << idx);
-                            if (aa == 0) hardwareConfig = false;
+                                configBits = configBits | (dipArr[idx] << idx);
+                            if (configBits == 0) hardwareConfig = false;
                             else hardwareConfig = true;
                             if (dipArr[12] == 1) dataformat = 2;
                             else dataformat = 0;
@@ -343,10 +343,10 @@ namespace LANNOTRA
                         {
                             swVal2 = (byte)((swVal & 0xf000) >> 12);
                             pRotary.Image = (Bitmap)imgList.Images[swVal2];
-                            aa = 0;
+                            configBits = 0;
                             for (idx = 0; idx < 5; idx++)
-                                aa = aa | (dipArr[idx] << idx);
-                            if (aa == 0) hardwareConfig = false;
+                                configBits = configBits | (dipArr[idx] << idx);
+                            if (configBits == 0) hardwareConfig = false;
                             else hardwareConfig = true;
                             if (dipArr[12] == 1) dataformat = 2;
                             else dataformat = 0;

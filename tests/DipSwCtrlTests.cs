@@ -53,11 +53,11 @@ namespace LANNOTRA.Tests
             ModuleStub stub = new ModuleStub { SwitchWord = 0x3000, DipWord = 0xB011 };
             dipSwCtrl c = new dipSwCtrl(OnStub("ZT-2026", stub), false, 433, 12, Color.Navy);
             byte[] dipArr = new byte[16];
-            int aa = 0, dataformat = 0, typeCode = 0;
+            int configBits = 0, dataformat = 0, typeCode = 0;
             bool hardwareConfig = false, needUpdate = false;
 
-            c.UpdateDipSwich(dipArr, ref aa, ref hardwareConfig, ref dataformat, ref typeCode, ref needUpdate);
-            Assert.Equal(0x11, aa);
+            c.UpdateDipSwich(dipArr, ref configBits, ref hardwareConfig, ref dataformat, ref typeCode, ref needUpdate);
+            Assert.Equal(0x11, configBits);
             Assert.True(hardwareConfig);
             Assert.Equal(2, dataformat);
             Assert.Equal(13, typeCode);
@@ -67,13 +67,13 @@ namespace LANNOTRA.Tests
             for (int k = 0; k < 12; k++)
                 Assert.Equal(((0xB011 >> (k + 4)) & 1) == 1 ? LeftEnd : RightEnd, Knob(c, k).Left);
 
-            c.UpdateDipSwich(dipArr, ref aa, ref hardwareConfig, ref dataformat, ref typeCode, ref needUpdate);
+            c.UpdateDipSwich(dipArr, ref configBits, ref hardwareConfig, ref dataformat, ref typeCode, ref needUpdate);
             Assert.False(needUpdate);
 
-            // Bits 0-4 off: aa starts again from 0 rather than keeping the last read's bits.
+            // Bits 0-4 off: configBits starts again from 0 rather than keeping the last read's bits.
             stub.DipWord = 0xB000;
-            c.UpdateDipSwich(dipArr, ref aa, ref hardwareConfig, ref dataformat, ref typeCode, ref needUpdate);
-            Assert.Equal(0, aa);
+            c.UpdateDipSwich(dipArr, ref configBits, ref hardwareConfig, ref dataformat, ref typeCode, ref needUpdate);
+            Assert.Equal(0, configBits);
             Assert.False(hardwareConfig);
             Assert.True(needUpdate);
         }
@@ -84,10 +84,10 @@ namespace LANNOTRA.Tests
             ModuleStub stub = new ModuleStub { SwitchWord = 0x13, DipWord = 0x0005 };
             dipSwCtrl c = new dipSwCtrl(OnStub("LC221", stub), false, 433, 4, Color.Navy);
             byte[] dipArr = new byte[4];
-            int aa = 0, dataformat = 0, typeCode = 0;
+            int configBits = 0, dataformat = 0, typeCode = 0;
             bool hardwareConfig = false, needUpdate = false;
 
-            c.UpdateDipSwich(dipArr, ref aa, ref hardwareConfig, ref dataformat, ref typeCode, ref needUpdate);
+            c.UpdateDipSwich(dipArr, ref configBits, ref hardwareConfig, ref dataformat, ref typeCode, ref needUpdate);
             Assert.Equal(new byte[] { 1, 0, 1, 1 }, dipArr);
             Assert.Equal(RightEnd, Knob(c, 1).Left);
             Assert.Equal(3 * 17, RotaryShade(c));
@@ -98,13 +98,13 @@ namespace LANNOTRA.Tests
         public void HardwareConfigSenseDependsOnTheLcModel()
         {
             bool lc221 = false, lc104 = false;
-            int aa = 0, dataformat = 0, typeCode = 0;
+            int configBits = 0, dataformat = 0, typeCode = 0;
             bool needUpdate = false;
             ModuleStub stub = new ModuleStub { SwitchWord = 0x03, DipWord = 0x0002 };
             new dipSwCtrl(OnStub("LC221", stub), false, 433, 4, Color.Navy)
-                .UpdateDipSwich(new byte[4], ref aa, ref lc221, ref dataformat, ref typeCode, ref needUpdate);
+                .UpdateDipSwich(new byte[4], ref configBits, ref lc221, ref dataformat, ref typeCode, ref needUpdate);
             new dipSwCtrl(OnStub("LC104", stub), false, 433, 4, Color.Navy)
-                .UpdateDipSwich(new byte[4], ref aa, ref lc104, ref dataformat, ref typeCode, ref needUpdate);
+                .UpdateDipSwich(new byte[4], ref configBits, ref lc104, ref dataformat, ref typeCode, ref needUpdate);
             Assert.False(lc221);
             Assert.True(lc104);
         }
@@ -115,12 +115,12 @@ namespace LANNOTRA.Tests
             ModuleStub stub = new ModuleStub { Addr = 2, SwitchWord = 0x3000, DipWord = 0xA011 };
             dipSwCtrl c = new dipSwCtrl(OnStub("ZT-2026", stub), false, 433, 12, Color.Navy);
             byte[] dipArr = new byte[16];
-            int aa = 7, dataformat = 2, typeCode = 9;
+            int configBits = 7, dataformat = 2, typeCode = 9;
             bool hardwareConfig = true, needUpdate = false;
 
-            c.UpdateDipSwich(dipArr, ref aa, ref hardwareConfig, ref dataformat, ref typeCode, ref needUpdate);
+            c.UpdateDipSwich(dipArr, ref configBits, ref hardwareConfig, ref dataformat, ref typeCode, ref needUpdate);
             Assert.Equal(new byte[16], dipArr);
-            Assert.Equal(7, aa);
+            Assert.Equal(7, configBits);
             Assert.True(hardwareConfig);
             Assert.Equal(2, dataformat);
             Assert.Equal(9, typeCode);
