@@ -136,7 +136,7 @@ namespace LANNOTRA
                 short hardVer = 0, softVer = 0;
                 short tmpVal = 0, swVal = 0;
                 int idx = 0;
-                byte swVal2 = 0;
+                byte rotaryPos = 0;
 
                 if (gIO.module.ID.IndexOf("LC") >= 0 || gIO.module.ID.IndexOf("SC") >= 0 || gIO.module.ID == "PIR130" || gIO.module.ID == "PIR230E")
                 {
@@ -145,8 +145,8 @@ namespace LANNOTRA
                     {
                         // hardVer is used whole as the image index, so it must already be 0-15 or
                         // the ImageList lookup throws.
-                        swVal2 = (byte)hardVer;
-                        pRotary.Image = (Bitmap)imgList.Images[swVal2];
+                        rotaryPos = (byte)hardVer;
+                        pRotary.Image = (Bitmap)imgList.Images[rotaryPos];
                         // The order is reversed here: dipArr[0] drives lbSwitch[3], and dipArr[3]
                         // drives lbSwitch[0].
                         for (idx = 3; idx >= 0; idx--)
@@ -167,8 +167,8 @@ namespace LANNOTRA
                         // imgList holds 16 images, so the rotary index must be 0-15. The low
                         // nibble keeps it in range, and the high nibble carries the mode that
                         // drives switch 1.
-                        swVal2 = (byte)(hardVer & 0x0f);
-                        pRotary.Image = (Bitmap)imgList.Images[swVal2];
+                        rotaryPos = (byte)(hardVer & 0x0f);
+                        pRotary.Image = (Bitmap)imgList.Images[rotaryPos];
                         if (dipArr[0] == 1)
                             lbSwitch[0].Left = ONPos;
                         else
@@ -207,8 +207,8 @@ namespace LANNOTRA
                     else if (gIO.module.ID == "LC223")
                     {
                         int switchMode = hardVer & 0xf0;
-                        swVal2 = (byte)(hardVer & 0x0f);
-                        pRotary.Image = (Bitmap)imgList.Images[swVal2];
+                        rotaryPos = (byte)(hardVer & 0x0f);
+                        pRotary.Image = (Bitmap)imgList.Images[rotaryPos];
                         if (dipArr[0] == 1)
                             lbSwitch[0].Left = ONPos;
                         else
@@ -240,8 +240,8 @@ namespace LANNOTRA
                     }
                     else if (gIO.module.ID == "LC305")
                     {
-                        swVal2 = (byte)(hardVer & 0x0f);
-                        pRotary.Image = (Bitmap)imgList.Images[swVal2];
+                        rotaryPos = (byte)(hardVer & 0x0f);
+                        pRotary.Image = (Bitmap)imgList.Images[rotaryPos];
                         if (dipArr[0] == 1)
                             lbSwitch[0].Left = ONPos;
                         else
@@ -271,8 +271,8 @@ namespace LANNOTRA
                     }
                     else if (gIO.module.ID == "LC104" || gIO.module.ID == "SC4104" || gIO.module.ID == "SC6104")
                     {
-                        swVal2 = (byte)hardVer;
-                        pRotary.Image = (Bitmap)imgList.Images[swVal2];
+                        rotaryPos = (byte)hardVer;
+                        pRotary.Image = (Bitmap)imgList.Images[rotaryPos];
                         for (idx = 0; idx < 4; idx++)
                         {
                             if (dipArr[idx] == 1)
@@ -319,8 +319,8 @@ namespace LANNOTRA
                         {
                             // The top nibble of swVal is the rotary position, always 0-15, which
                             // matches the 16 images in imgList.
-                            swVal2 = (byte)((swVal & 0xf000) >> 12);
-                            pRotary.Image = (Bitmap)imgList.Images[swVal2];
+                            rotaryPos = (byte)((swVal & 0xf000) >> 12);
+                            pRotary.Image = (Bitmap)imgList.Images[rotaryPos];
                             configBits = 0;
                             // configBits packs dipArr[0..4] into bits 0-4, so it ranges over 0-31. For
                             // example, 1,0,1,0,0 gives 1 | 4 = 5. Any set bit makes hardwareConfig
@@ -341,8 +341,8 @@ namespace LANNOTRA
                         }
                         else
                         {
-                            swVal2 = (byte)((swVal & 0xf000) >> 12);
-                            pRotary.Image = (Bitmap)imgList.Images[swVal2];
+                            rotaryPos = (byte)((swVal & 0xf000) >> 12);
+                            pRotary.Image = (Bitmap)imgList.Images[rotaryPos];
                             configBits = 0;
                             for (idx = 0; idx < 5; idx++)
                                 configBits = configBits | (dipArr[idx] << idx);
