@@ -146,7 +146,7 @@ namespace LANNOTRA
                         // hardVer is used whole as the image index, so it must already be 0-15 or
                         // the ImageList lookup throws.
                         rotaryPos = (byte)hardVer;
-                        pRotary.Image = (Bitmap)imgList.Images[rotaryPos];
+                        pRotary.Image = imgList.Images[rotaryPos];
                         // The order is reversed here: dipArr[0] drives lbSwitch[3], and dipArr[3]
                         // drives lbSwitch[0].
                         for (idx = 3; idx >= 0; idx--)
@@ -168,7 +168,7 @@ namespace LANNOTRA
                         // nibble keeps it in range, and the high nibble carries the mode that
                         // drives switch 1.
                         rotaryPos = (byte)(hardVer & 0x0f);
-                        pRotary.Image = (Bitmap)imgList.Images[rotaryPos];
+                        pRotary.Image = imgList.Images[rotaryPos];
                         if (dipArr[0] == 1)
                             lbSwitch[0].Left = ONPos;
                         else
@@ -208,7 +208,7 @@ namespace LANNOTRA
                     {
                         int switchMode = hardVer & 0xf0;
                         rotaryPos = (byte)(hardVer & 0x0f);
-                        pRotary.Image = (Bitmap)imgList.Images[rotaryPos];
+                        pRotary.Image = imgList.Images[rotaryPos];
                         if (dipArr[0] == 1)
                             lbSwitch[0].Left = ONPos;
                         else
@@ -241,7 +241,7 @@ namespace LANNOTRA
                     else if (gIO.module.ID == "LC305")
                     {
                         rotaryPos = (byte)(hardVer & 0x0f);
-                        pRotary.Image = (Bitmap)imgList.Images[rotaryPos];
+                        pRotary.Image = imgList.Images[rotaryPos];
                         if (dipArr[0] == 1)
                             lbSwitch[0].Left = ONPos;
                         else
@@ -272,7 +272,7 @@ namespace LANNOTRA
                     else if (gIO.module.ID == "LC104" || gIO.module.ID == "SC4104" || gIO.module.ID == "SC6104")
                     {
                         rotaryPos = (byte)hardVer;
-                        pRotary.Image = (Bitmap)imgList.Images[rotaryPos];
+                        pRotary.Image = imgList.Images[rotaryPos];
                         for (idx = 0; idx < 4; idx++)
                         {
                             if (dipArr[idx] == 1)
@@ -287,7 +287,7 @@ namespace LANNOTRA
                     }
                     else if (gIO.module.ID == "PIR130")
                     {
-                        pRotary.Image = (Bitmap)imgList.Images[hardVer];
+                        pRotary.Image = imgList.Images[hardVer];
                         for (idx = 0; idx < dipCount; idx++)
                         {
                             if (dipArr[idx] == 1)
@@ -298,7 +298,7 @@ namespace LANNOTRA
                     }
                     else if (gIO.module.ID == "PIR230E")
                     {
-                        pRotary.Image = (Bitmap)imgList.Images[hardVer];
+                        pRotary.Image = imgList.Images[hardVer];
                         for (idx = 0; idx < dipCount; idx++)
                         {
                             // The order is reversed: dipArr[0] drives the topmost switch.
@@ -320,7 +320,7 @@ namespace LANNOTRA
                             // The top nibble of swVal is the rotary position, always 0-15, which
                             // matches the 16 images in imgList.
                             rotaryPos = (byte)((swVal & 0xf000) >> 12);
-                            pRotary.Image = (Bitmap)imgList.Images[rotaryPos];
+                            pRotary.Image = imgList.Images[rotaryPos];
                             configBits = 0;
                             // configBits packs dipArr[0..4] into bits 0-4, so it ranges over 0-31. For
                             // example, 1,0,1,0,0 gives 1 | 4 = 5. Any set bit makes hardwareConfig
@@ -342,7 +342,7 @@ namespace LANNOTRA
                         else
                         {
                             rotaryPos = (byte)((swVal & 0xf000) >> 12);
-                            pRotary.Image = (Bitmap)imgList.Images[rotaryPos];
+                            pRotary.Image = imgList.Images[rotaryPos];
                             configBits = 0;
                             for (idx = 0; idx < 5; idx++)
                                 configBits = configBits | (dipArr[idx] << idx);
