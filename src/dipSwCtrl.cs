@@ -134,7 +134,7 @@ namespace LANNOTRA
             {
                 short result = 0;
                 short hardVer = 0, softVer = 0;
-                short tmpVal = 0, swVal = 0;
+                short swVal = 0;
                 int idx = 0;
                 byte rotaryPos = 0;
 
@@ -356,8 +356,7 @@ namespace LANNOTRA
                                 // ZBTypeCodeConvert maps to 13 for a ZT-2026. typeCode is written
                                 // only when dipCount is 12; otherwise it keeps the value the
                                 // caller passed.
-                                tmpVal = (short)((dipArr[13] << 2) + (dipArr[14] << 1) + dipArr[15]);
-                                typeCode = ZBTypeCodeConvert(tmpVal);
+                                typeCode = ZBTypeCodeConvert((dipArr[13] << 2) + (dipArr[14] << 1) + dipArr[15]);
                             }
                             for (idx = 4; idx < dipCount + 4; idx++)
                             {
