@@ -313,7 +313,7 @@ namespace LANNOTRA
                 {
                     result = Protocol.ReadDipSW(gIO, ref dbgRWDipSw, ref swVal, dipArr);
 
-                    if (result == 0)
+                    if (result == Protocol.OK)
                     {
                         if (gIO.module.ID.IndexOf("ZT-2005") >= 0)
                         {
