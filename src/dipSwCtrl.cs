@@ -68,7 +68,7 @@ namespace LANNOTRA
             // evenly, and integer division drops the remainder. For example, a height of 433 with
             // no rotary gives 410 - 36 = 374 px, and 4 switches give 93 px each. dipCnt must be
             // positive, because zero throws DivideByZeroException here.
-            int sliderBarRange = lbON.Top - (lbDipTitle.Top + lbDipTitle.Height + 15), itemInv = sliderBarRange / dipCnt;
+            int sliderBarRange = lbON.Top - (lbDipTitle.Top + lbDipTitle.Height + 15), itemInterval = sliderBarRange / dipCnt;
             for (int i = 0; i < dipCnt; i++)
             {
                 lbIndex[i] = new Label();
@@ -101,8 +101,8 @@ namespace LANNOTRA
                 Controls.Add(lbSwitch[i]);
                 // Bar 0 sits lowest, one interval above the ON label, and each following bar is
                 // one interval higher.
-                lbBar[i].Location = new System.Drawing.Point(10, lbON.Top - (i + 1) * itemInv);
-                lbIndex[i].Location = new System.Drawing.Point(50, lbON.Top - (i + 1) * itemInv - 3);
+                lbBar[i].Location = new System.Drawing.Point(10, lbON.Top - (i + 1) * itemInterval);
+                lbIndex[i].Location = new System.Drawing.Point(50, lbON.Top - (i + 1) * itemInterval - 3);
                 if (leftSide)
                 {
                     // Raising the knob 5 px above the bar top makes it overlap the bar.
